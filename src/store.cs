@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class store : MonoBehaviour
+{
+public bool is_store_selected;
+}
