@@ -168,9 +168,9 @@ void Update ()
 void
 OnGUI ()
 {
-  float _width_scale = ( float ) Screen.width / native_width;
+  float _width_scale = Screen.width / native_width;
 
-  float _height_scale = ( float ) Screen.height / native_height;
+  float _height_scale = Screen.height / native_height;
 
   // Lets every rect be given in 1280x800 units. A 1920x1080 screen scales by 1.5 and 1.35.
   GUI.matrix = Matrix4x4.TRS (new Vector3 (0, 0, 0), Quaternion.identity, new Vector3 (_width_scale, _height_scale, 1f)); // so much important
@@ -230,7 +230,7 @@ void start_the_game ()
   }
 
   // tut manager is to be activated
-  if ( ( bool ) GameObject.FindGameObjectWithTag ( "tut_manager" ) )
+  if ( GameObject.FindGameObjectWithTag ( "tut_manager" ) )
   {
     GameObject.FindGameObjectWithTag ( "tut_manager" ).SendMessage ( "custom_start" );
   }
