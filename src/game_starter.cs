@@ -175,7 +175,7 @@ OnGUI ()
   // Lets every rect be given in 1280x800 units. A 1920x1080 screen scales by 1.5 and 1.35.
   GUI.matrix = Matrix4x4.TRS (new Vector3 (0, 0, 0), Quaternion.identity, new Vector3 (_width_scale, _height_scale, 1f)); // so much important
 
-  GUI.DrawTexture (new Rect (0f, 0f, 1280f, 800f), statement_bg);
+  GUI.DrawTexture (new Rect (0f, 0f, native_width, native_height), statement_bg);
 
 
 
