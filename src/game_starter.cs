@@ -53,7 +53,7 @@ void Awake ()
 
   // Index 0 is never used as a level. With 31 entries, levels 1 to 30 load and anything higher
   // falls back to 1.
-  if ( level_no >= env_array.Length - 0 )
+  if ( level_no >= env_array.Length )
   { // level is greater than the array meter
     Debug.Log ( "level number is greater than what we have made" );
     level_no = 1;
